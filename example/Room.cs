@@ -1,5 +1,4 @@
-// The start: lays out the room as Unity's scene loader would, then plays it with keys held down.
-// Each argument is KEYS:STEPS, e.g. `w:30` holds W for 30 fixed steps, `:5` holds no key for 5.
+// The start: lays out the room, as Unity's scene loader would, and plays it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,31 +8,28 @@ using UnityEngine.InputSystem;
 
 public static class Room
 {
-    public static MyAgent[] Agents;
+    public static MyAgent[] Agents = new MyAgent[2];
     public static GameObject Door;
-    public static GameObject[] Buttons;
+    public static GameObject[] Buttons = new GameObject[2];
     public static Button_logic Logic;
 
     public static void Main(string[] args)
     {
         Build();
-        foreach (string arg in args)
-        {
-            Play(arg);
-        }
+        foreach (string arg in args) Play(arg);
     }
 
-    // sets a [SerializeField] by its name, as the scene loader does
+    // sets a [SerializeField] by its name
     static void Set(Component target, string field, object value) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
-    static BoxCollider Box(string name, float x, float z, Vector3 size, bool isTrigger)
+    static GameObject Box(string name, float x, float z, Vector3 size, bool isTrigger)
     {
         BoxCollider box = new GameObject(name).AddComponent<BoxCollider>();
         box.transform.position = new Vector3(x, 0, z);
         box.size = size;
         box.isTrigger = isTrigger;
-        return box;
+        return box.gameObject;
     }
 
     public static void Build()
@@ -41,54 +37,42 @@ public static class Room
         Engine.Objects.Clear();
         Door = new GameObject("Door");
         Logic = new GameObject("Logic").AddComponent<Button_logic>();
-        List<button_trigger> triggers = new List<button_trigger>();
         for (int i = 0; i < 2; i++)
         {
-            triggers.Add(Box("Button" + (i + 1), -3, 2 * i, new Vector3(1, 2, 1), true).gameObject.AddComponent<button_trigger>());
-            Set(triggers[i], "logic", Logic);
-        }
-        Buttons = triggers.Select(t => t.gameObject).ToArray();
-        Set(Logic, "door", Door);
-        Set(Logic, "button", Buttons.ToList());
-        Agents = new MyAgent[2];
-        for (int i = 0; i < 2; i++)
-        {
-            GameObject body = Box("Agent" + (i + 1), 0, 2 * i, new Vector3(1, 1, 1), false).gameObject;
+            Buttons[i] = Box("Button" + (i + 1), -3, 2 * i, new Vector3(1, 2, 1), true);
+            Set(Buttons[i].AddComponent<button_trigger>(), "logic", Logic);
+            GameObject body = Box("Agent" + (i + 1), 0, 2 * i, new Vector3(1, 1, 1), false);
             body.tag = "Player";
             body.AddComponent<Rigidbody>();
             Agents[i] = body.AddComponent<MyAgent>();
             Set(Agents[i], "moveSpeed", 5f);
-            Set(Agents[i], "Start_position", new Vector3(0, 0, 2 * i));
+            Set(Agents[i], "Start_position", body.transform.position);
         }
-        BoxCollider room2 = Box("Room2", -8, 1, new Vector3(4, 2, 4), false);
-        Exit exit = Box("Exit", -11, 1, new Vector3(2, 2, 4), true).gameObject.AddComponent<Exit>();
+        Set(Logic, "door", Door);
+        Set(Logic, "button", Buttons.ToList());
         Enviroment_reset reset = new GameObject("Reset").AddComponent<Enviroment_reset>();
         Set(reset, "logic", new List<Button_logic> { Logic });
-        Set(reset, "buttons", triggers);
-        Set(reset, "exit", exit);
-        RewardManager rewards = new GameObject("Rewards").AddComponent<RewardManager>();
-        Set(rewards, "room2Zone", room2);
+        Set(reset, "buttons", Buttons.Select(b => b.GetComponent<button_trigger>()).ToList());
+        Set(reset, "exit", Box("Exit", -11, 1, new Vector3(2, 2, 4), true).AddComponent<Exit>());
+        RewardManager rewards = reset.gameObject.AddComponent<RewardManager>();
+        Set(rewards, "room2Zone", Box("Room2", -8, 1, new Vector3(4, 2, 4), false).GetComponent<BoxCollider>());
         Set(rewards, "logic", Logic);
         Set(rewards, "button1", Buttons[0]);
         Set(rewards, "button2", Buttons[1]);
     }
 
+    // arg is KEYS:STEPS, as `w:30`
     public static void Play(string arg)
     {
-        string keys = arg.Split(':')[0];
+        string[] parts = arg.Split(':');
         Keyboard keyboard = Keyboard.current;
-        keyboard.aKey.isPressed = keys.Contains('a');
-        keyboard.dKey.isPressed = keys.Contains('d');
-        keyboard.wKey.isPressed = keys.Contains('w');
-        keyboard.sKey.isPressed = keys.Contains('s');
-        for (int step = int.Parse(arg.Split(':')[1]); step > 0; step--)
-        {
-            Engine.Step();
-        }
+        keyboard.aKey.isPressed = parts[0].Contains('a');
+        keyboard.dKey.isPressed = parts[0].Contains('d');
+        keyboard.wKey.isPressed = parts[0].Contains('w');
+        keyboard.sKey.isPressed = parts[0].Contains('s');
+        for (int step = int.Parse(parts[1]); step > 0; step--) Engine.Step();
         foreach (MyAgent agent in Agents)
-        {
             Console.WriteLine($"{agent.gameObject.name}: position {agent.transform.position}, episode reward {agent.GetCumulativeReward()}");
-        }
         Console.WriteLine("door open: " + !Door.activeSelf);
     }
 }

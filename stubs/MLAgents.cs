@@ -1,5 +1,5 @@
-// Stand-in for the ML-Agents package: an Agent that the Engine stand-in steps as the academy does
-// under "Heuristic Only", and the action buffers it fills.
+// Stand-in for the ML-Agents package: an Agent that Engine steps as under "Heuristic Only".
+using System;
 using UnityEngine;
 using Unity.MLAgents.Actuators;
 
@@ -7,15 +7,14 @@ namespace Unity.MLAgents.Actuators
 {
     public struct ActionSegment<T>
     {
-        readonly T[] array;
-        public ActionSegment(T[] array) { this.array = array; }
-        public T this[int index] { get => array[index]; set => array[index] = value; }
+        internal T[] Array;
+        public T this[int index] { get => Array[index]; set => Array[index] = value; }
     }
 
     public struct ActionBuffers
     {
-        public ActionSegment<float> ContinuousActions { get; }
-        public ActionBuffers(float[] continuousActions) { ContinuousActions = new ActionSegment<float>(continuousActions); }
+        public ActionSegment<float> ContinuousActions;
+        public ActionBuffers(float[] continuousActions) => ContinuousActions.Array = continuousActions;
     }
 }
 
@@ -31,22 +30,12 @@ namespace Unity.MLAgents
         public float GetCumulativeReward() => episodeReward;
         public void AddReward(float increment) { stepReward += increment; episodeReward += increment; }
         public void SetReward(float reward) { episodeReward += reward - stepReward; stepReward = reward; }
-
-        public void EndEpisode()
-        {
-            Debug.Log($"{gameObject.name}: episode ended with reward {episodeReward}");
-            running = false;
-        }
+        public void EndEpisode() { Console.WriteLine($"{gameObject.name}: episode ended with reward {episodeReward}"); running = false; }
 
         internal void Decide()
         {
             stepReward = 0;
-            if (!running)
-            {
-                running = true;
-                episodeReward = 0;
-                OnEpisodeBegin();
-            }
+            if (!running) { running = true; episodeReward = 0; OnEpisodeBegin(); }
             ActionBuffers actions = new ActionBuffers(new float[2]);
             Heuristic(actions);
             OnActionReceived(actions);
