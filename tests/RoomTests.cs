@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Unity.MLAgents.Actuators;
 using UnityEngine;
 using Xunit;
@@ -41,8 +39,8 @@ public class RoomTests
         Room.Play("w:30");
         Assert.True(Room.Door.activeSelf);
 
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
         GameObject stray = new GameObject("Stray");
         Room.Logic.button_press(true, stray);
         Assert.False(Room.Logic.is_button_pressed(stray));
@@ -69,5 +67,22 @@ public class RoomTests
         Assert.Equal(1.5f, Gain());
         Room.Agents[1].transform.position = new Vector3(-8, 0, 2);
         Assert.Equal(1.75f, Gain());
+    }
+
+    [Fact]
+    public void ReachingTheExitTogetherPaysEachAgentAndEndsTheEpisodeOnce()
+    {
+        Room.Build();
+        Room.Play(":1");
+        for (int round = 0; round < 2; round++)
+        {
+            Room.Play("w:96");
+            Assert.All(Room.Agents, agent => Assert.InRange(agent.GetCumulativeReward(), 1000, 1100));
+            Room.Logic.button_press(true, Room.Buttons[0]);
+            Room.Play(":1");
+            Assert.True(Room.Door.activeSelf);
+            Assert.All(Room.Agents, agent => Assert.Equal(0, agent.GetCumulativeReward()));
+            Assert.Equal(new Vector3(0, 0, 2), Room.Agents[1].transform.position);
+        }
     }
 }

@@ -9,5 +9,8 @@ public class Enviroment_reset : MonoBehaviour
 
     public void ResetEnvironment()
     {
+        logic.ForEach(item => item.reset());
+        buttons.ForEach(button => button.reset());
+        exit.reset();
     }
 }
