@@ -19,7 +19,6 @@ public static class Room
         foreach (string arg in args) Play(arg);
     }
 
-    // sets a [SerializeField] by its name
     static void Set(Component target, string field, object value) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
@@ -61,7 +60,6 @@ public static class Room
         Set(rewards, "button2", Buttons[1]);
     }
 
-    // arg is KEYS:STEPS, as `w:30`
     public static void Play(string arg)
     {
         string[] parts = arg.Split(':');

@@ -73,7 +73,10 @@ public class RoomTests
     public void ReachingTheExitTogetherPaysEachAgentAndEndsTheEpisodeOnce()
     {
         Room.Build();
-        Room.Play(":1");
+        Room.Play("w:95");
+        Object.FindFirstObjectByType<Exit>().reset();
+        Room.Play("s:1");
+        Room.Play("w:2");
         for (int round = 0; round < 2; round++)
         {
             Room.Play("w:96");

@@ -24,7 +24,7 @@ public class Exit : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        if (Players.Contains(other.gameObject))
+        if (Players.Contains(other.gameObject) && PlayerCounter > 0)
         {
             PlayerCounter--;
         }
@@ -35,7 +35,7 @@ public class Exit : MonoBehaviour
 
         if (PlayerCounter == Players.Count)
         {
-            foreach (GameObject agentObject in Players)
+            foreach (GameObject agentObject in Players.ToArray())
             {
                 MyAgent agent = agentObject.GetComponent<MyAgent>();
                 agent.SetReward(1000f);
