@@ -8,7 +8,7 @@ public class Exit : MonoBehaviour
 
     public void Start()
     {
-        foreach (MyAgent agent in new List<MyAgent>(FindObjectsByType<MyAgent>(FindObjectsSortMode.None)))
+        foreach (MyAgent agent in FindObjectsByType<MyAgent>(FindObjectsSortMode.None))
         {
             Players.Add(agent.gameObject);
         }
@@ -50,7 +50,7 @@ public class Exit : MonoBehaviour
     {
         PlayerCounter = 0;
         Players.Clear();
-        foreach (MyAgent agent in new List<MyAgent>(FindObjectsByType<MyAgent>(FindObjectsSortMode.None)))
+        foreach (MyAgent agent in FindObjectsByType<MyAgent>(FindObjectsSortMode.None))
         {
             Players.Add(agent.gameObject);
         }
