@@ -38,11 +38,10 @@ public class RewardManager : MonoBehaviour
             reward = 1f;
         else if (logic.is_button_pressed(button1) == true)
             reward = 0.5f;
-        float teamReward = reward;
 
         foreach (MyAgent agent in agents)
         {
-            agent.AddReward(teamReward);
+            agent.AddReward(reward);
         }
     }
 }
